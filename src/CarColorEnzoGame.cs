@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class CarColorEnzoGame : MonoBehaviour
+{
+		public GameObject EnzoBody;
+		float redColorEnzoPrefs;
+		float greenColorEnzoPrefs;
+		float blueColorEnzoPrefs;
+		
+		void Start ()
+		{				
+				redColorEnzoPrefs = PlayerPrefs.GetFloat ("redColorEnzo", 0f);
+				greenColorEnzoPrefs = PlayerPrefs.GetFloat ("greenColorEnzo", 0.298f);		
+				blueColorEnzoPrefs = PlayerPrefs.GetFloat ("blueColorEnzo", 0.698f);
+				
+				EnzoBody.renderer.material.color = new Color (redColorEnzoPrefs, greenColorEnzoPrefs, blueColorEnzoPrefs);
+		}
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class CarColorFordGTGame : MonoBehaviour
+{
+		public GameObject FordGTBody;
+		float redColorFordGTPrefs;
+		float greenColorFordGTPrefs;
+		float blueColorFordGTPrefs;
+		
+		void Start ()
+		{				
+				redColorFordGTPrefs = PlayerPrefs.GetFloat ("redColorFordGT", 1f);
+				greenColorFordGTPrefs = PlayerPrefs.GetFloat ("greenColorFordGT", 0.390f);		
+				blueColorFordGTPrefs = PlayerPrefs.GetFloat ("blueColorFordGT", 0f);
+				
+				FordGTBody.renderer.material.color = new Color (redColorFordGTPrefs, greenColorFordGTPrefs, blueColorFordGTPrefs);
+		}
+}

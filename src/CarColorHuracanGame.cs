@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class CarColorHuracanGame : MonoBehaviour {
+	
+	public GameObject HuracanBody;
+	private float redColorHuracanPrefs;
+	private float greenColorHuracanPrefs;
+	private float blueColorHuracanPrefs;
+		
+	// Use this for initialization
+	private void Start ()
+	{
+		redColorHuracanPrefs = PlayerPrefs.GetFloat("redColorHuracan", 0.11f);
+		greenColorHuracanPrefs = PlayerPrefs.GetFloat("greenColorHuracan", 0.192f);
+		blueColorHuracanPrefs = PlayerPrefs.GetFloat("blueColorHuracan", 0f);
+		
+		HuracanBody.renderer.material.color = new Color(redColorHuracanPrefs, greenColorHuracanPrefs, blueColorHuracanPrefs);
+	}
+}

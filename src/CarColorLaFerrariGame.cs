@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class CarColorLaFerrariGame : MonoBehaviour {
+	
+	public GameObject LaFerrariBody;
+	private float redColorLaFerrariPrefs;
+	private float greenColorLaFerrariPrefs;
+	private float blueColorLaFerrariPrefs;
+		
+	// Use this for initialization
+	private void Start ()
+	{
+		redColorLaFerrariPrefs = PlayerPrefs.GetFloat("redColorLaFerrari", 0.92f);
+		greenColorLaFerrariPrefs = PlayerPrefs.GetFloat("greenColorLaFerrari", 0.39f);
+		blueColorLaFerrariPrefs = PlayerPrefs.GetFloat("blueColorLaFerrari", 0f);
+		
+		LaFerrariBody.renderer.material.color = new Color(redColorLaFerrariPrefs, greenColorLaFerrariPrefs, blueColorLaFerrariPrefs);
+	}
+}
