@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class CrashController : MonoBehaviour
 {
-    public CarAudio2 sound;
+    public SoundController sound;
  
     void Start ()
     {
-        sound = transform.root.GetComponent<CarAudio2>();
+        sound = transform.root.GetComponent<SoundController>();
     }
  
    void OnCollisionEnter(Collision collInfo)

@@ -76,9 +76,9 @@ public class GameManager : MonoBehaviour {
 			VehicleControl.mphSpeed = false;}
 		// Automatic or manual transmission
 		if(PlayerPrefs.GetString("transmissionPrefs", "Automatic") == "Automatic"){
-			Drivetrain.automatic = true;}
+			VehicleControl.CarSetting.automatic = true;}
 		else{
-			Drivetrain.automatic = false;}
+			VehicleControl.CarSetting.automatic = false;}
 		// Car Class
 		carClassLabel.text = PlayerPrefs.GetString("carsClassPrefs", "D");
 

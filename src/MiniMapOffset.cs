@@ -71,6 +71,7 @@ public class MiniMapOffset : MonoBehaviour
 	{
 		// The map is hidden until RaceHasStarted sees GameManager.raceStarted.
 		GUIStuff = false;
+		InvokeRepeating("RaceHasStarted", 0.1f, 0.1f);
 		
 		// Keeps an inspector-assigned player and only searches when none is set and a
 		// Player-tagged object exists.

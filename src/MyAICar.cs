@@ -56,6 +56,8 @@ public class MyAICar : MonoBehaviour {
 		if(!currentLevelNr)
 			currentLevelNr = GameObject.FindWithTag("LevelNumber");
 		
+		GetWaypoints();
+		
 		difficultyPrefs = PlayerPrefs.GetInt("difficultyPrefs", 0);
 				
 		LevelEngineTorque();

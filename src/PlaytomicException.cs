@@ -1,9 +1,9 @@
 using System;
 
 [Serializable]
-public class PlaytomicException : ServerException {
+public class PlaytomicException : ApiException {
     /// <summary>
-    /// Message defaults to empty and inner to null; both are passed to ServerException.
+    /// Message defaults to empty and inner to null; both are passed to ApiException.
     /// </summary>
     public PlaytomicException(string message = "", Exception inner = null) : base(message, inner) { }
 }
