@@ -125,12 +125,9 @@ namespace UnityEngine {
 
 	// There is no network: a url that the host put in the cache completes over a few frames, any other with an error.
 	public class WWW : IDisposable {
-		readonly AssetBundle bundle;
+		AssetBundle bundle;
 
-		internal WWW (string url, AssetBundle cached) {
-			this.url = url;
-			bundle = cached;
-		}
+		internal WWW (string url) { this.url = url; }
 
 		public string url { get; private set; }
 		public float progress { get; private set; }
@@ -141,6 +138,7 @@ namespace UnityEngine {
 		public static WWW LoadFromCacheOrDownload (string url, int version) { return Host.Download(url); }
 
 		internal bool Advance () {
+			bundle = Host.Cached(url);
 			if (bundle == null) {
 				error = "Cannot resolve destination host: " + new Uri(url).Host;
 				isDone = true;

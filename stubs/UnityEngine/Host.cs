@@ -96,6 +96,7 @@ namespace UnityEngine {
 
 		static void LoadNow (Level level) {
 			pendingLoad = null;
+			bool first = loadedLevel < 0;
 			foreach (GameObject go in Live().Where(g => !g.transform.root.gameObject.kept).ToList())
 				DestroyNow(go);
 			loadedLevel = level.index;
@@ -109,8 +110,10 @@ namespace UnityEngine {
 			for (int i = 0; i < objects.Count; i++)
 				if (objects[i].activeInHierarchy)
 					Awaken(objects[i]);
-			foreach (Behaviour b in Behaviours(false))
-				Call(b, "OnLevelWasLoaded", level.index);
+			// As in Unity's player, the first level that the player starts with gets no OnLevelWasLoaded.
+			if (!first)
+				foreach (Behaviour b in Behaviours(false))
+					Call(b, "OnLevelWasLoaded", level.index);
 			DestroyQueued();
 		}
 
@@ -504,8 +507,10 @@ namespace UnityEngine {
 
 		public static void AddBundle (string url, AssetBundle bundle) { bundles[url] = bundle; }
 
+		internal static AssetBundle Cached (string url) { return bundles.ContainsKey(url) ? bundles[url] : null; }
+
 		internal static WWW Download (string url) {
-			WWW www = new WWW(url, bundles.ContainsKey(url) ? bundles[url] : null);
+			WWW www = new WWW(url);
 			downloads.Add(www);
 			return www;
 		}
