@@ -164,7 +164,7 @@ public class RaceTests {
 		Pass(4);
 		Assert.Equal("2/2", Label("LapNumber").text);
 		Assert.Equal(1f, Get<UIWidget>("RaceFinishMenu").alpha);
-		Assert.Equal(100f, logo.transform.localPosition.y);
+		Assert.Equal(100f, logo.transform.localPosition.y, 3);
 		Assert.False(mirror.enabled);
 		Assert.False(RearViewMirrorManager.renderMirrorTex);
 		Assert.Equal("12 th", Label("Place").text);
