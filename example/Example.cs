@@ -190,16 +190,22 @@ public static class Example {
 		passed++;
 	}
 
-	public static void Main (string[] args) {
+	// Puts key=value arguments into PlayerPrefs, as the menus leave them: whole numbers for the keys read as
+	// such, a value with a point as a float, the others as strings.
+	public static void SetPrefs (string[] args) {
 		foreach (string arg in args) {
 			string[] kv = arg.Split(new[] { '=' }, 2);
 			if (IntPrefs.Contains(kv[0]))
 				PlayerPrefs.SetInt(kv[0], int.Parse(kv[1]));
-			else if (kv[0] == "carSoundVolume")
-				PlayerPrefs.SetFloat(kv[0], float.Parse(kv[1]));
+			else if (kv[1].Contains("."))
+				PlayerPrefs.SetFloat(kv[0], float.Parse(kv[1], System.Globalization.CultureInfo.InvariantCulture));
 			else
 				PlayerPrefs.SetString(kv[0], kv[1]);
 		}
+	}
+
+	public static void Main (string[] args) {
+		SetPrefs(args);
 		Host.AddLevel(2, "RaceTrack1", BuildRaceLevel);
 		Application.LoadLevel(2);
 

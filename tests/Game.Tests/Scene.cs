@@ -20,16 +20,7 @@ static class Scene {
 	// A fresh start with the given preferences and a level whose build runs as its scene would load.
 	public static void Load (Action build, int index = 5, params string[] prefs) {
 		Fresh();
-		foreach (string pref in prefs) {
-			string[] kv = pref.Split('=');
-			int n;
-			if (int.TryParse(kv[1], out n) && kv[0].EndsWith("Pref"))
-				PlayerPrefs.SetInt(kv[0], n);
-			else if (kv[1].Contains("."))
-				PlayerPrefs.SetFloat(kv[0], float.Parse(kv[1]));
-			else
-				PlayerPrefs.SetString(kv[0], kv[1]);
-		}
+		Example.SetPrefs(prefs);
 		Host.AddLevel(index, "Level" + index, build);
 		Application.LoadLevel(index);
 	}
