@@ -77,7 +77,7 @@ public class DrivingTests {
 		Host.Run(10.1f);
 		Assert.Equal(1f, tipped.up.y, 4);
 		Assert.Equal(0.5f, tipped.position.y, 4);
-		Assert.Equal(new Vector3(0f, 0.1f, 3f).ToString(), stalled.position.ToString());
+		Scene.Near(new Vector3(0f, 0.1f, 3f), stalled.position);
 	}
 
 	static Rigidbody body;

@@ -57,6 +57,10 @@ static class Scene {
 		Host.Frame(0.02f);
 	}
 
+	public static void Near (Vector3 expected, Vector3 actual) {
+		Xunit.Assert.True(Vector3.Distance(expected, actual) < 1e-4f, "expected " + expected + ", was " + actual);
+	}
+
 	public static Texture2D Texture (string name) {
 		Texture2D t = new Texture2D(4, 4);
 		t.name = name;
