@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace UnityEngine {
 
-	public enum RuntimePlatform { LinuxPlayer, WindowsPlayer, OSXPlayer, OSXWebPlayer, WindowsWebPlayer, FlashPlayer }
+	public enum RuntimePlatform { LinuxPlayer, OSXWebPlayer, WindowsWebPlayer, FlashPlayer }
 
 	public enum KeyCode { B, C, F, M, O, X, F8, F12, Space, LeftControl, LeftAlt, LeftShift }
 

@@ -119,7 +119,6 @@ namespace UnityEngine {
 		}
 
 		public void SetPixels (Color[] colors) { pixels = (Color[])colors.Clone(); }
-		public Color[] GetPixels () { return (Color[])pixels.Clone(); }
 		// Nothing is uploaded to a graphics card here.
 		public void Apply () {}
 	}

@@ -14,7 +14,6 @@ namespace UnityEngine {
 			public Rect? rect;
 			public string text;
 			public bool enabled;
-			public override string ToString () { return kind + " " + text + " " + rect + (enabled ? "" : " (disabled)"); }
 		}
 
 		class Level {

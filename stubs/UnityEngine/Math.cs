@@ -159,8 +159,6 @@ namespace UnityEngine {
 		public static Color black { get { return new Color(0f, 0f, 0f); } }
 		public static Color white { get { return new Color(1f, 1f, 1f); } }
 		public static Color red { get { return new Color(1f, 0f, 0f); } }
-
-		public override string ToString () { return string.Format("RGBA({0:0.000}, {1:0.000}, {2:0.000}, {3:0.000})", r, g, b, a); }
 	}
 
 	public struct Rect {

@@ -45,7 +45,6 @@ namespace UnityEngine {
 		internal bool kept;
 		public string tag = "Untagged";
 
-		public GameObject () : this("New Game Object") {}
 		public GameObject (string name) {
 			this.name = name;
 			Host.Register(this);
@@ -53,7 +52,6 @@ namespace UnityEngine {
 		}
 
 		public Transform transform { get { return (Transform)components[0]; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy {
 			get { return active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }

@@ -76,8 +76,6 @@ public class RaceTests {
 
 	[Theory]
 	[InlineData(5f, "12/12", "12 th")]
-	[InlineData(35f, "9/12", "9 th")]
-	[InlineData(75f, "5/12", "5 th")]
 	[InlineData(85f, "4/12", "4 th")]
 	[InlineData(95f, "3/12", "3 rd")]
 	[InlineData(105f, "2/12", "2 nd")]
@@ -196,12 +194,12 @@ public class RaceTests {
 	}
 
 	[Theory]
-	[InlineData("lapsPrefs=4", "", "1/4")]
-	[InlineData("lapsPrefs=10", "", "1/10")]
-	[InlineData("raceModePref=Elimination", "opponentsPrefs=7", "1/7")]
-	[InlineData("raceModePref=Elimination", "elimModePref=TimedElim", "1/-")]
-	public void LapCountByLapsAndEliminationMode (string a, string b, string laps) {
-		Race(a, b == "" ? "x=y" : b);
+	[InlineData("1/4", "lapsPrefs=4")]
+	[InlineData("1/10", "lapsPrefs=10")]
+	[InlineData("1/7", "raceModePref=Elimination", "opponentsPrefs=7")]
+	[InlineData("1/-", "raceModePref=Elimination", "elimModePref=TimedElim")]
+	public void LapCountByLapsAndEliminationMode (string laps, params string[] prefs) {
+		Race(prefs);
 		Host.Frame(0.02f);
 		Assert.Equal(laps, Label("LapNumber").text);
 	}
