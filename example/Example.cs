@@ -46,7 +46,6 @@ public static class Example {
 		Labels.Clear();
 		Make("Level1", null, "LevelNumber");
 		Make("Level_Normal", null, "LevelDirection");
-		Make("SceneName", null, "SceneName");
 		Make("HUDFPS", null, null, typeof(HUDFPS));
 		Make("Waypoints");
 		for (int i = 0; i < 8; i++) {
