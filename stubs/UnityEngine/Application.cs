@@ -11,7 +11,15 @@ namespace UnityEngine {
 
 	public static class Application {
 		public static RuntimePlatform platform { get; set; }
-		public static string absoluteURL { get; set; } = new Uri(Environment.CurrentDirectory + "/").AbsoluteUri;
+		public static string absoluteURL { get; set; }
+
+		static Application () { Defaults(); }
+
+		// A desktop player, started from the working folder.
+		internal static void Defaults () {
+			platform = RuntimePlatform.LinuxPlayer;
+			absoluteURL = new Uri(Environment.CurrentDirectory + "/").AbsoluteUri;
+		}
 
 		public static int loadedLevel { get { return Host.loadedLevel; } }
 		public static string loadedLevelName { get { return Host.loadedLevelName; } }
@@ -38,9 +46,12 @@ namespace UnityEngine {
 		public static bool fullScreen { get; set; }
 		public static Resolution currentResolution { get; set; }
 
-		static Screen () {
+		static Screen () { Defaults(); }
+
+		internal static void Defaults () {
 			width = 1024;
 			height = 768;
+			fullScreen = false;
 			currentResolution = new Resolution { width = 1920, height = 1080, refreshRate = 60 };
 		}
 

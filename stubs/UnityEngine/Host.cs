@@ -542,12 +542,8 @@ namespace UnityEngine {
 			frameCount = 0;
 			loadedLevel = -1;
 			loadedLevelName = string.Empty;
-			Application.platform = RuntimePlatform.LinuxPlayer;
-			Application.absoluteURL = new Uri(Environment.CurrentDirectory + "/").AbsoluteUri;
-			Screen.width = 1024;
-			Screen.height = 768;
-			Screen.fullScreen = false;
-			Screen.currentResolution = new Resolution { width = 1920, height = 1080, refreshRate = 60 };
+			Application.Defaults();
+			Screen.Defaults();
 			GL.SetRevertBackfacing(false);
 		}
 	}
