@@ -41,6 +41,7 @@ public class GameManager : MonoBehaviour {
 
 		if(PlayerPrefs.GetString("raceModePref", "Race") == "TimeAttack"){
 			positionCounter.text = "1/1";
+			currentPos = 1;
 		}
 		else{
 			nrOfCars = CountCompCars() + 1;

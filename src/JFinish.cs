@@ -334,7 +334,7 @@ public class JFinish : MonoBehaviour
 
             int minutes = (int)(t / 60f);
             int seconds = (int)(t % 60f);
-            int hundredth = Mathf.RoundToInt((t * 100f) % 100f);
+            int hundredth = (int)((t * 100f) % 100f);
 
             return string.Format("{0:0}:{1:00}.{2:00}", minutes, seconds, hundredth);
         }

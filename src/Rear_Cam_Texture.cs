@@ -6,6 +6,8 @@ public class Rear_Cam_Texture : MonoBehaviour
 
 	void Start()
 	{
+		// The widget is fetched here, so that B toggles it before the race starts too.
+		uiWidget = gameObject.GetComponent<UIWidget>();
 		// Polls every 0.2 s after 2 s until the race starts.
 		InvokeRepeating("IsRaceStarted",2.0f,0.2f);
 	}
@@ -23,9 +25,6 @@ public class Rear_Cam_Texture : MonoBehaviour
 	
 	void StartRearCamera()
 	{	
-		// The widget is fetched only here, once the race has started.
-		uiWidget = gameObject.GetComponent<UIWidget>();
-		
 		if(PlayerPrefs.GetInt("RearCameraEnabled",0)==0){
 			uiWidget.alpha = 0;
 			}

@@ -5,11 +5,7 @@ public class SlideShow : MonoBehaviour {
 	private int currentSlide;
 	public Texture2D[] slides = new Texture2D[1];
 	public float changeTime = 10;
-	/// <summary>
-	/// Starting at 1 rather than 0 has no effect on the first change; it still waits changeTime
-	/// seconds.
-	/// </summary>
-	private float timeSinceLast = 1.0f;
+	private float timeSinceLast = 0f;
 
 	// Use this for initialization
 	void Start () {

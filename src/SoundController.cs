@@ -116,7 +116,6 @@ public class SoundController : MonoBehaviour {
     /// </summary>
     public IEnumerator Crash ( float volumeFactor  )
     {
-        int crashesStarted = 0;
 	    if( crashesStarted > 3 || OneShotLimitReached()){yield break;}
         if (volumeFactor >= 0.1f && volumeFactor < 0.2f)
             carAudio.PlayOneShot (crashLowSpeedSound, Mathf.Clamp01((0.2f+volumeFactor)*0.5f));

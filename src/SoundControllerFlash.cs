@@ -124,7 +124,6 @@ public class SoundControllerFlash : MonoBehaviour
     /// </summary>
     public IEnumerator Crash ( float volumeFactor  )
     {
-        int crashesStarted = 0;
 	    if( crashesStarted > 3 || OneShotLimitReached()){yield break;}
         if (volumeFactor >= 0.5f && volumeFactor < 0.6f)
             carAudio.PlayOneShot (crashLowSpeedSound, Mathf.Clamp01((0+volumeFactor)*crashLowVolume));

@@ -15,6 +15,12 @@ public class CameraTests {
 		}, 2, "RearCameraEnabled=1");
 		Host.Run(2.1f);
 		Assert.Equal(1f, texture.alpha);
+		Scene.Keys(KeyCode.B);
+		Assert.Empty(Host.Logged);
+		Assert.False(rear.enabled);
+		Assert.Equal(0f, texture.alpha);
+		Scene.Keys(KeyCode.B);
+		Assert.Equal(1f, texture.alpha);
 		GameManager.raceStarted = true;
 		rear.enabled = false;
 		texture.alpha = 0f;

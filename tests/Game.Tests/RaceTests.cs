@@ -72,6 +72,10 @@ public class RaceTests {
 		Progress(1000f);
 		Host.Run(0.3f);
 		Assert.Equal("1/4", Label("PositionCounter").text);
+
+		Race("raceModePref=TimeAttack");
+		Scene.Keys(KeyCode.LeftControl, KeyCode.LeftAlt, KeyCode.F8);
+		Assert.Equal("1 st", Label("Place").text);
 	}
 
 	[Theory]
@@ -213,6 +217,8 @@ public class RaceTests {
 		Pass(4);
 		Assert.Equal("1:01.360", Label("BestLapTime").text);
 		Assert.Equal("1:02.36", Label("TotalTime").text);
+		Host.Frame(0.637f);
+		Assert.Equal("1:02.99", Label("TotalTime").text);
 	}
 
 	[Fact]

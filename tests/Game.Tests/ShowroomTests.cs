@@ -119,9 +119,11 @@ public class ShowroomTests {
 
 		GUITexture screen = slides.guiTexture;
 		Assert.Equal("s0", screen.texture.name);
-		Host.Run(2f);
+		Host.Run(1.7f);
+		Assert.Equal("s0", screen.texture.name);
+		Host.Run(0.3f);
 		Assert.Equal("s1", screen.texture.name);
-		Host.Run(2f);
+		Host.Run(2.1f);
 		Assert.Equal("s0", screen.texture.name);
 	}
 

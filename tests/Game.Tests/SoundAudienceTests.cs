@@ -55,6 +55,14 @@ public class SoundAudienceTests {
 		Assert.True(own.Single(a => a.clip != null && a.clip.name == "wind").isPlaying);
 		Crash(car, 25f);
 		Assert.Equal(new[] { "low 0.525", "high 0.045" }, Played(car));
+		Host.Run(1f);
+		for (int i = 0; i < 6; i++)
+			Crash(car, 60f);
+		Assert.Equal(4, Played(car).Count(p => p == "high 0.470"));
+		car = Car(RuntimePlatform.FlashPlayer);
+		for (int i = 0; i < 6; i++)
+			Crash(car, 25f);
+		Assert.Equal(4, Played(car).Length);
 	}
 
 	[Theory]
