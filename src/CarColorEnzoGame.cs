@@ -9,9 +9,9 @@ public class CarColorEnzoGame : MonoBehaviour
 		
 		void Start ()
 		{				
-				redColorEnzoPrefs = PlayerPrefs.GetFloat ("redColorEnzo", 0f);
-				greenColorEnzoPrefs = PlayerPrefs.GetFloat ("greenColorEnzo", 0.298f);		
-				blueColorEnzoPrefs = PlayerPrefs.GetFloat ("blueColorEnzo", 0.698f);
+				redColorEnzoPrefs = PlayerPrefs.GetFloat ("redColorEnzo", 0.8f);
+				greenColorEnzoPrefs = PlayerPrefs.GetFloat ("greenColorEnzo", 0f);		
+				blueColorEnzoPrefs = PlayerPrefs.GetFloat ("blueColorEnzo", 0f);
 				
 				EnzoBody.renderer.material.color = new Color (redColorEnzoPrefs, greenColorEnzoPrefs, blueColorEnzoPrefs);
 		}

@@ -9,9 +9,9 @@ public class CarColorFordGTGame : MonoBehaviour
 		
 		void Start ()
 		{				
-				redColorFordGTPrefs = PlayerPrefs.GetFloat ("redColorFordGT", 1f);
-				greenColorFordGTPrefs = PlayerPrefs.GetFloat ("greenColorFordGT", 0.390f);		
-				blueColorFordGTPrefs = PlayerPrefs.GetFloat ("blueColorFordGT", 0f);
+				redColorFordGTPrefs = PlayerPrefs.GetFloat ("redColorFordGT", 0f);
+				greenColorFordGTPrefs = PlayerPrefs.GetFloat ("greenColorFordGT", 0.051f);		
+				blueColorFordGTPrefs = PlayerPrefs.GetFloat ("blueColorFordGT", 0.170f);
 				
 				FordGTBody.renderer.material.color = new Color (redColorFordGTPrefs, greenColorFordGTPrefs, blueColorFordGTPrefs);
 		}

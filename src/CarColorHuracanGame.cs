@@ -10,8 +10,8 @@ public class CarColorHuracanGame : MonoBehaviour {
 	// Use this for initialization
 	private void Start ()
 	{
-		redColorHuracanPrefs = PlayerPrefs.GetFloat("redColorHuracan", 0.11f);
-		greenColorHuracanPrefs = PlayerPrefs.GetFloat("greenColorHuracan", 0.192f);
+		redColorHuracanPrefs = PlayerPrefs.GetFloat("redColorHuracan", 0.068f);
+		greenColorHuracanPrefs = PlayerPrefs.GetFloat("greenColorHuracan", 0.210f);
 		blueColorHuracanPrefs = PlayerPrefs.GetFloat("blueColorHuracan", 0f);
 		
 		HuracanBody.renderer.material.color = new Color(redColorHuracanPrefs, greenColorHuracanPrefs, blueColorHuracanPrefs);

@@ -10,8 +10,8 @@ public class CarColorLaFerrariGame : MonoBehaviour {
 	// Use this for initialization
 	private void Start ()
 	{
-		redColorLaFerrariPrefs = PlayerPrefs.GetFloat("redColorLaFerrari", 0.92f);
-		greenColorLaFerrariPrefs = PlayerPrefs.GetFloat("greenColorLaFerrari", 0.39f);
+		redColorLaFerrariPrefs = PlayerPrefs.GetFloat("redColorLaFerrari", 1f);
+		greenColorLaFerrariPrefs = PlayerPrefs.GetFloat("greenColorLaFerrari", 0f);
 		blueColorLaFerrariPrefs = PlayerPrefs.GetFloat("blueColorLaFerrari", 0f);
 		
 		LaFerrariBody.renderer.material.color = new Color(redColorLaFerrariPrefs, greenColorLaFerrariPrefs, blueColorLaFerrariPrefs);

@@ -10,9 +10,9 @@ public class CarColorPaganiGame : MonoBehaviour {
 	// Use this for initialization
 	private void Start ()
 	{
-		redColorPaganiPrefs = PlayerPrefs.GetFloat("redColorPagani", 0.165f);
-		greenColorPaganiPrefs = PlayerPrefs.GetFloat("greenColorPagani", 0f);
-		blueColorPaganiPrefs = PlayerPrefs.GetFloat("blueColorPagani", 0.059f);
+		redColorPaganiPrefs = PlayerPrefs.GetFloat("redColorPagani", 0f);
+		greenColorPaganiPrefs = PlayerPrefs.GetFloat("greenColorPagani", 0.065f);
+		blueColorPaganiPrefs = PlayerPrefs.GetFloat("blueColorPagani", 0.179f);
 		
 		PaganiBody.renderer.material.color = new Color(redColorPaganiPrefs, greenColorPaganiPrefs, blueColorPaganiPrefs);
 	}

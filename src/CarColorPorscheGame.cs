@@ -10,9 +10,9 @@ public class CarColorPorscheGame : MonoBehaviour {
 	// Use this for initialization
 	private void Start ()
 	{
-		redColorPorschePrefs = PlayerPrefs.GetFloat("redColorPorsche", 0.12f);
-		greenColorPorschePrefs = PlayerPrefs.GetFloat("greenColorPorsche", 0.14f);
-		blueColorPorschePrefs = PlayerPrefs.GetFloat("blueColorPorsche", 0.15f);
+		redColorPorschePrefs = PlayerPrefs.GetFloat("redColorPorsche", 0.419f);
+		greenColorPorschePrefs = PlayerPrefs.GetFloat("greenColorPorsche", 0.389f);
+		blueColorPorschePrefs = PlayerPrefs.GetFloat("blueColorPorsche", 0.364f);
 		
 		PorscheBody.renderer.material.color = new Color(redColorPorschePrefs, greenColorPorschePrefs, blueColorPorschePrefs);
 	}

@@ -10,9 +10,9 @@ public class CarColorRaceCar1Game : MonoBehaviour {
 	// Use this for initialization
 	private void Start ()
 	{
-		redColorRaceCar1Prefs = PlayerPrefs.GetFloat("redColorRaceCar1", 0.77f);
-		greenColorRaceCar1Prefs = PlayerPrefs.GetFloat("greenColorRaceCar1", 0.5f);
-		blueColorRaceCar1Prefs = PlayerPrefs.GetFloat("blueColorRaceCar1", 0.04f);
+		redColorRaceCar1Prefs = PlayerPrefs.GetFloat("redColorRaceCar1", 0.222f);
+		greenColorRaceCar1Prefs = PlayerPrefs.GetFloat("greenColorRaceCar1", 0.2f);
+		blueColorRaceCar1Prefs = PlayerPrefs.GetFloat("blueColorRaceCar1", 0.167f);
 		
 		RaceCar1Body.renderer.material.color = new Color(redColorRaceCar1Prefs, greenColorRaceCar1Prefs, blueColorRaceCar1Prefs);
 	}

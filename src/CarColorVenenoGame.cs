@@ -11,9 +11,9 @@ public class CarColorVenenoGame : MonoBehaviour {
 	// Use this for initialization
 	private void Start ()
 	{
-		redColorVenenoPrefs = PlayerPrefs.GetFloat("redColorVeneno", 0.133f);
-		greenColorVenenoPrefs = PlayerPrefs.GetFloat("greenColorVeneno", 0.28f);
-		blueColorVenenoPrefs = PlayerPrefs.GetFloat("blueColorVeneno", 0f);
+		redColorVenenoPrefs = PlayerPrefs.GetFloat("redColorVeneno", 0.111f);
+		greenColorVenenoPrefs = PlayerPrefs.GetFloat("greenColorVeneno", 0.106f);
+		blueColorVenenoPrefs = PlayerPrefs.GetFloat("blueColorVeneno", 0.098f);
 		
 		VenenoBody.renderer.material.color = new Color(redColorVenenoPrefs, greenColorVenenoPrefs, blueColorVenenoPrefs);
 	}

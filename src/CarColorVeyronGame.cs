@@ -11,9 +11,9 @@ public class CarColorVeyronGame : MonoBehaviour {
 	// Use this for initialization
 	private void Start ()
 	{
-		redColorVeyronPrefs = PlayerPrefs.GetFloat("redColorVeyron", 0f);
-	    greenColorVeyronPrefs = PlayerPrefs.GetFloat("greenColorVeyron", 0.3f);
-		blueColorVeyronPrefs = PlayerPrefs.GetFloat("blueColorVeyron", 0.7f);
+		redColorVeyronPrefs = PlayerPrefs.GetFloat("redColorVeyron", 0.406f);
+	    greenColorVeyronPrefs = PlayerPrefs.GetFloat("greenColorVeyron", 0.490f);
+		blueColorVeyronPrefs = PlayerPrefs.GetFloat("blueColorVeyron", 0.6f);
 		
 		
 		VeyronBody.renderer.material.color = new Color(redColorVeyronPrefs, greenColorVeyronPrefs, blueColorVeyronPrefs);

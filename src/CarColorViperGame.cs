@@ -10,9 +10,9 @@ public class CarColorViperGame: MonoBehaviour {
 	// Use this for initialization
 	private void Start ()
 	{
-		redColorViperPrefs = PlayerPrefs.GetFloat("redColorViper", 0.667f);
-	    greenColorViperPrefs = PlayerPrefs.GetFloat("greenColorViper", 0f);
-		blueColorViperPrefs = PlayerPrefs.GetFloat("blueColorViper", 0f);
+		redColorViperPrefs = PlayerPrefs.GetFloat("redColorViper", 0.120f);
+	    greenColorViperPrefs = PlayerPrefs.GetFloat("greenColorViper", 0.140f);
+		blueColorViperPrefs = PlayerPrefs.GetFloat("blueColorViper", 0.150f);
 		
 		
 		ViperBody.renderer.material.color = new Color(redColorViperPrefs, greenColorViperPrefs, blueColorViperPrefs);

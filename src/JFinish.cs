@@ -173,9 +173,9 @@ public class JFinish : MonoBehaviour
 	void OnTriggerEnter(Collider colInfo)
 	{
 		//
-		// Object colliding is not player.
+		// Object colliding is not player, or the race is over.
 		//
-		if(colInfo.attachedRigidbody != who){
+		if(colInfo.attachedRigidbody != who || raceFinished){
 			return;
 		}
 
@@ -282,8 +282,8 @@ public class JFinish : MonoBehaviour
         {
             Zendevex.I.TimerLeaderboard = true; //this tells the script the leaderboard is timer based (smallest pos values are better)
 
-            //check if the user is logged in
-            if (!Zendevex.User.LoggedIn())
+            //check if the user is logged in and a lap was timed
+            if (!Zendevex.User.LoggedIn() || bestLapTimeInt == 0)
             {
                 if (currentLevel == 2) Zendevex.I.ShowLeaderboard("Race Level 1 - Normal");
                 if (currentLevel == 3) Zendevex.I.ShowLeaderboard("Race Level 1 - Reverse");
@@ -316,7 +316,6 @@ public class JFinish : MonoBehaviour
             // Left ctrl + left alt + F8 finishes the race
             if (Input.GetKey(KeyCode.LeftControl) && Input.GetKey(KeyCode.LeftAlt) && Input.GetKeyUp(KeyCode.F8))
             {
-                bestLapTimeInt = 182450;
                 ApplyFinishTasks();
             }
         }

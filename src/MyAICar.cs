@@ -181,7 +181,8 @@ public class MyAICar : MonoBehaviour {
 		
 		NavigateTowardsWaypoint();
 
-		Debug.DrawLine (waypoints [currentWaypoint].transform.position, centerOfMass.transform.position, Color.red);
+		if (centerOfMass != null)
+			Debug.DrawLine (waypoints [currentWaypoint].transform.position, centerOfMass.transform.position, Color.red);
 		
 		#region WaypointSugestiveStering
 		if(rigidbody.velocity.sqrMagnitude < 2f)

@@ -25,7 +25,7 @@ public class ZendevexAPI : MonoBehaviour
     private void Awake()
     {
         // The first instance becomes the shared one and is kept across scene changes; later copies
-        // destroy their game object.
+        // destroy their game object and go no further.
         if(zendevexAPI == null)
         {
             // Set it to this instance of the class.
@@ -36,6 +36,7 @@ public class ZendevexAPI : MonoBehaviour
         {
             // Destroy this duplicate instance.
             Destroy(gameObject);
+            return;
         }
 
         // The SDK must be initialized before the automatic sign-in below and before OnGUI queries

@@ -48,7 +48,8 @@ public class DrivingTests {
 
 	[Fact]
 	public void SteeringFollowsTheWaypointsSide () {
-		Scene.Load(() => AiLevel("Level3", "Level_Normal", new Vector3(40, 0, 40)), 4);
+		// With no centre of mass, which Start allows.
+		Scene.Load(() => { AiLevel("Level3", "Level_Normal", new Vector3(40, 0, 40)); car.centerOfMass = null; }, 4);
 		Host.Run(0.1f);
 		Assert.True(car.FrontLeftWheel.steerAngle > 0f);
 		Assert.Equal(car.FrontLeftWheel.steerAngle, car.FrontRightWheel.steerAngle);

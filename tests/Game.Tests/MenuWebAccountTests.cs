@@ -198,12 +198,11 @@ public class MenuWebAccountTests {
 		Host.Frame(0.02f);
 		Assert.False(Zendevex.User.LoggedIn());
 
-		// Kept across levels, one panel at a time; signed in this run, automatic sign-in succeeds.
+		// Kept across levels, one panel at a time; the level's copy signs no one in again.
 		Host.AddLevel(1, "CarShowroom", () => Scene.Add<ZendevexAPI>());
 		Application.LoadLevel(1);
 		Host.Frame(0.02f);
-		Assert.Single(Host.Drawn, d => d.text == "ZENDEVEX:  Logged in");
-		Assert.Contains("Auto login success. Nickname " + me, Host.Logged);
+		Assert.Single(Host.Drawn, d => d.text == "ZENDEVEX:  Logged out");
 	}
 
 	[Fact]

@@ -62,7 +62,7 @@ public class RaceSetupTests {
 			Scene.Add<CarColorViperGame>().ViperBody = viper.gameObject;
 		}, 2, "redColorViper=0.25", "greenColorViper=0.5", "blueColorViper=0.75");
 		Host.Frame(0.02f);
-		Assert.Equal(new Color(0f, 0.298f, 0.698f), enzo.material.color);
+		Assert.Equal(new Color(0.8f, 0f, 0f), enzo.material.color);
 		Assert.Equal(new Color(0.25f, 0.5f, 0.75f), viper.material.color);
 	}
 

@@ -236,9 +236,16 @@ public class RaceTests {
 		Race();
 		Zendevex.I.Login(null);
 		ToGo();
+		Pass(9);
+		Assert.Contains("Score 4000 submitted to Race Level 1 - Normal", Host.Logged);
+		Assert.Contains("1. " + Zendevex.User.Current.Nickname + " 4000", Host.Logged);
+
+		// Finished with no lap timed, no time goes to the board.
+		Race();
+		Zendevex.I.Login(null);
+		ToGo();
 		Scene.Keys(KeyCode.LeftControl, KeyCode.LeftAlt, KeyCode.F8);
-		Assert.Contains("Score 182450 submitted to Race Level 1 - Normal", Host.Logged);
-		Assert.Contains("1. " + Zendevex.User.Current.Nickname + " 182450", Host.Logged);
+		Assert.DoesNotContain(Host.Logged, l => l.StartsWith("Score"));
 	}
 
 	[Fact]
