@@ -20,6 +20,6 @@ public class AudienceAnimation : MonoBehaviour {
 	
 	void PlayAnimationRandom()
 	{
-		anim.Play(animationClips[Random.Range(0,8)]);
+		anim.Play(animationClips[Random.Range(0,animationClips.Length)]);
 	}
 }

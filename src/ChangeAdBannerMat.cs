@@ -17,10 +17,9 @@ public class ChangeAdBannerMat : MonoBehaviour {
 	void Start () {
 	
 		
-		int matLength = MatList.Length;
 		// The int overload of Random.Range excludes the max, so any index 0..Length-1; an empty
 		// MatList throws.
-		CurrentMat = MatList[Random.Range(0, matLength)];
+		CurrentMat = MatList[Random.Range(0, MatList.Length)];
 		meshRenderer.material = CurrentMat;
 	}
 }

@@ -9,7 +9,7 @@ public class GuiRatioFixer : MonoBehaviour {
 	void Start()
 	{
 		
-		float current_ratio = ((float)Screen.width) / ((float)Screen.height);
+		float current_ratio = (float)Screen.width / Screen.height;
 
 		Vector3 scale = transform.localScale;
 		

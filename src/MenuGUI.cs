@@ -15,7 +15,7 @@ public class MenuGUI : MonoBehaviour
 	/// name; with no such object this throws.
 	/// </summary>
 	void Start (){
-		currentLevelObject = GameObject.FindWithTag("SceneName") as GameObject;
+		currentLevelObject = GameObject.FindWithTag("SceneName");
 		currentLevelName = currentLevelObject.name;
 	}
 

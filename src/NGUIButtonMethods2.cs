@@ -29,8 +29,7 @@ TweenAlpha.Begin(raceFinishMenu, .1f, 0f);
 public void  RestartLoadedLevel (){
 			// Zero duration hides the menu at once before the reload.
 			TweenAlpha.Begin(raceFinishMenu, 0f, 0f);
-			int currentLevel = Application.loadedLevel;
-			Application.LoadLevel(currentLevel);
+			Application.LoadLevel(Application.loadedLevel);
 }
 
 public void GoToSeldeliaGames (){

@@ -19,8 +19,7 @@ UILabel positionCounter;
 			
 			for(int i = 0; i < compCars.Length;i++)
 			{
-	            GameObject go = compCars[i];			
-				go.SetActive(false);
+				compCars[i].SetActive(false);
 			}
 			positionCounter.text = "1/1";
 		}
