@@ -230,7 +230,7 @@ public class GameManager : MonoBehaviour {
 
 	public void UpdatePosition(){
 
-		Player = waypointPT0.progressDistance;
+		PlayerFloat = waypointPT0.progressDistance;
 		compCar1Float = waypointPT1.progressDistance;
 		compCar2Float = waypointPT2.progressDistance;
 		compCar3Float = waypointPT3.progressDistance;
@@ -246,7 +246,7 @@ public class GameManager : MonoBehaviour {
 
 		myArrayList = new ArrayList ();
 		
-		myPlayer = new RaceCar (Player, "Player");
+		myPlayer = new RaceCar (PlayerFloat, "Player");
 		mycompCar1 = new RaceCar (compCar1Float, "compCar1");
 		mycompCar2 = new RaceCar (compCar2Float, "compCar2");
 		mycompCar3 = new RaceCar (compCar3Float, "compCar3");
@@ -572,7 +572,7 @@ public class GameManager : MonoBehaviour {
 
 	// floats
 
-	private float Player;
+	private float PlayerFloat;
 	private float compCar1Float;
 	private float compCar2Float;
 	private float compCar3Float;

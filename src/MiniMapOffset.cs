@@ -126,7 +126,7 @@ public class MiniMapOffset : MonoBehaviour
 	//**************************************
 	// DRAW BLIPS ON MAP
 	//*************************************
-	void drawBlip (Transform go, GUIStyle	 aTexture2){ //go is passed in as one of the transforms in List comp, as in foreach(go in comp)
+	void drawBlip (Transform go, GUIStyle	 icon){ //go is passed in as one of the transforms in List comp, as in foreach(go in comp)
 			
 
                float posx = GetMapPos(go.transform.position.x + blipsOffsetX, mapWidth, sceneWidth);
