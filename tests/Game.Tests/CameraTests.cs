@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 20 and 21: race cameras and the minimap.
+// Race cameras and the minimap.
 public class CameraTests {
 	[Fact]
 	public void RearCameraAndItsTextureTakeTheSavedChoiceAtGoAndBTogglesAndSaves () {

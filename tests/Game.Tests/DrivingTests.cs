@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 18 and 19: AI driving and the track triggers.
+// AI driving and the track triggers.
 public class DrivingTests {
 	[Fact]
 	public void RivalsDriveOnAtGoFollowingTheWaypointsInOrderWithLevelTorque () {

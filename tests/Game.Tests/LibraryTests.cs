@@ -4,7 +4,7 @@ using zendevex.Core;
 using zendevex.Core.Services.score;
 using Xunit;
 
-// Job 29: the library.
+// The library.
 public class LibraryTests {
 	class Idle : State {}
 	class Driving : State {}

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 24 to 28: menus, window, web checks, account panel and ball.
+// Menus, window, web checks, account panel and ball.
 public class MenuWebAccountTests {
 	[Fact]
 	public void MenuGuiFadesToTheMenuOrReloadsTheLevelByName () {

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 9 to 11: race setup.
+// Race setup.
 public class RaceSetupTests {
 	[Fact]
 	public void PlayerCarIsTheSelectedPrefabPlacedAtTheStart () {

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 12 to 17: the race, on the example's race level.
+// The race, on the example's race level.
 public class RaceTests {
 	static UILabel Label (string name) { return Scene.Find<UILabel>(name); }
 	static T Get<T> (string name) where T : Component { return Scene.Find<T>(name); }

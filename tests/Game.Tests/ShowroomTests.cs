@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 5 to 8: the showroom.
+// The showroom.
 public class ShowroomTests {
 	[Fact]
 	public void ShowroomSettingsShowAndSaveVolumeUnitAndGearboxAndTheKeysReloadAndErase () {

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 22 and 23: car sound and audience.
+// Car sound and audience.
 public class SoundAudienceTests {
 	static GameObject Car (RuntimePlatform platform) {
 		GameObject car = null;

@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 to 4: start and loading.
+// Start and loading.
 public class StartTests {
 	[Fact]
 	public void BootSplashDrawsScaledOverBlackWhileTheNextLevelLoadsThenStops () {
